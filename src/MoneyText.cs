@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MoneyText : MonoBehaviour
+{
+    [HideInInspector]
+    public Player player;
+
+    public int FontSize;
+
+    public Text MoneyCount;
+
+    void Awake()
+    {
+        // Needs an active object named exactly "Player" that has a Player component, or
+        // GetComponent throws here.
+        player = GameObject.Find("Player").GetComponent<Player>();
+
+        // UpdateMoney is empty, so this script only sets the font size.
+        SetFont();
+        UpdateMoney();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        UpdateMoney();
+    }
+
+    void UpdateMoney()
+    {
+    }
+
+    void SetFont()
+    {
+        MoneyCount.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+    }
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SpeedUpMoneyText : MonoBehaviour
+{
+    public int FontSize;
+    [HideInInspector]
+    public Text UpgradeCost;
+
+    void Start()
+    {
+        UpgradeCost = gameObject.GetComponent<Text>();
+    }
+
+    /// <summary>
+    /// Runs in FixedUpdate, which does not run at a time scale of 0, so the price freezes while
+    /// time is stopped.
+    /// </summary>
+    void FixedUpdate()
+
+    {
+        UpdateCost();
+    }
+
+
+    void SetFont()
+    {
+        UpgradeCost.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+    }
+
+    void UpdateCost()
+    { 
+        // Levels 0 to 5 read SpeedUpMoney[level], so the array needs six entries; other levels
+        // keep the old text.
+        if (UpgradesController.UP.SpeedUpLevel == 0)
+        {
+            UpgradeCost.text = " " + UpgradesController.UP.SpeedUpMoney[0] + "$";
+        }
+
+        if (UpgradesController.UP.SpeedUpLevel == 1)
+        {
+            UpgradeCost.text = " " + UpgradesController.UP.SpeedUpMoney[1] + "$";
+        }
+
+        if (UpgradesController.UP.SpeedUpLevel == 2)
+        {
+            UpgradeCost.text = " " + UpgradesController.UP.SpeedUpMoney[2] + "$";
+        }
+        if (UpgradesController.UP.SpeedUpLevel == 3)
+        {
+            UpgradeCost.text = " " + UpgradesController.UP.SpeedUpMoney[3] + "$";
+        }
+
+        if (UpgradesController.UP.SpeedUpLevel == 4)
+        {
+            UpgradeCost.text = " " + UpgradesController.UP.SpeedUpMoney[4] + "$";
+        }
+        if (UpgradesController.UP.SpeedUpLevel == 5)
+        {
+            UpgradeCost.text = " " + UpgradesController.UP.SpeedUpMoney[5] + "$";
+        }
+
+    }
+}
