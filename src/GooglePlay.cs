@@ -48,7 +48,9 @@ public class GooglePlay : MonoBehaviour {
 
     public static void IncrementAchievement(string ID, int StepsToIncrement)
     {
-        
+        PlayGamesPlatform.Instance.IncrementAchievement(ID, StepsToIncrement, success =>
+        {
+        });
     }
     //SHOW ALL OF ACHI
     public static void ShowAchievements()

@@ -65,8 +65,7 @@ public class MainMenuController : MonoBehaviour
     }
 
     /// <summary>
-    /// Saves Last before the coins are added, so those 100 coins are not saved here and are only
-    /// kept if a later Save runs.
+    /// Adds the 100 coins before saving, so the coins and the date stamp are kept together.
     /// </summary>
     public void GiveDailyRewardUI()
     {
@@ -74,6 +73,7 @@ public class MainMenuController : MonoBehaviour
         // Stamping today's date is what stops TimerUpdate from granting the reward again on the
         // same day.
         GameManager.GM.Last = Current;
+        GameManager.GM.MoneyInSafehouse += 100;
         GameManager.GM.Save();
         MenuUI.SetActive(false);
         GameUI.SetActive(false);
@@ -85,7 +85,6 @@ public class MainMenuController : MonoBehaviour
         SocialRewardUI.SetActive(false);
         ShareRewardUI.SetActive(false);
         DailyRewardUI.SetActive(true);
-        GameManager.GM.MoneyInSafehouse += 100;
     }
     public void GiveSocialRewardUI()
     {
@@ -212,6 +211,8 @@ public class MainMenuController : MonoBehaviour
     {
         // Reloads the save first, so the counter below starts from the stored value.
         GameManager.GM.Load();
+        // The outfit dived with is the one the next save keeps for the next start.
+        GameManager.GM.OutfitName = playerscript.CurrentOutfit;
         Analytics.CustomEvent("gameStarted");
         // Only raised in memory here; it is kept when a later Save runs, for example in
         // ResetLevel. MapManager shows its first hint when this equals 1.
@@ -400,11 +401,12 @@ public class MainMenuController : MonoBehaviour
     /// </summary>
     public void ResetLevel()
     {
+        // Saved before ResetPlayerPos reloads the save, so the coins of the run are kept.
+        GameManager.GM.Save();
         playerscript.ResetPlayerPos();
         playerscript.GameRunning = false;
         GameUI.SetActive(false);
         PauseButton.SetActive(true);
-        GameManager.GM.Save();
         if (GameResultUI.activeInHierarchy == true)
         {
             GameResultUI.SetActive(false);

@@ -28,7 +28,8 @@ public class MoneyInSafeHouseText : MonoBehaviour
 
     void SetFont()
     {
-        // With integer division this gives 0 unless the screen is square, and FontSize when it is.
-        TotalMoney.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        // Both products are multiplied out before the integer division, so this is FontSize on
+        // every screen.
+        TotalMoney.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 }

@@ -16,7 +16,6 @@ public class MoneyText : MonoBehaviour
         // GetComponent throws here.
         player = GameObject.Find("Player").GetComponent<Player>();
 
-        // UpdateMoney is empty, so this script only sets the font size.
         SetFont();
         UpdateMoney();
     }
@@ -29,10 +28,11 @@ public class MoneyText : MonoBehaviour
 
     void UpdateMoney()
     {
+        MoneyCount.text = player.MoneyCollected + "";
     }
 
     void SetFont()
     {
-        MoneyCount.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        MoneyCount.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 }

@@ -116,6 +116,10 @@ public class Player : MonoBehaviour
         DiveTimer = 0;
         DistanceCount = 0;
         CurrentSpeed = StartingSpeed;
+        if (Breath == true)
+        {
+            BreathTimer = GameManager.GM.BreathTimer;
+        }
         CurrentOutfit = GameManager.GM.OutfitName;
         ChangeSkin(CurrentOutfit);
     }
@@ -583,6 +587,7 @@ public class Player : MonoBehaviour
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
                 GameManager.GM.MoneyInSafehouse = GameManager.GM.MoneyInSafehouse + 500;
+                GameManager.GM.Save();
                 Analytics.CustomEvent("MoneyWatchedAd");
                 break
 ;            case ShowResult.Skipped:

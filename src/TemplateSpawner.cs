@@ -95,10 +95,6 @@ public class TemplateSpawner : MonoBehaviour
             // slots 0 to 4.
             int i = Random.Range(1, 6);
 
-            // Load runs before the comparison so the last choice saved in an earlier session is
-            // the one avoided.
-            GameManager.GM.Load();
-
             // Rerolls at most five times when i matches the last choice. If every reroll still
             // matches, i stays equal and nothing is saved.
             for (int r = 1; r <= 5; r++)
@@ -174,9 +170,6 @@ public class TemplateSpawner : MonoBehaviour
             // tutorial exception.
             int i = Random.Range(1, 6);
 
-            // Loaded again for each stage block so the comparison uses the stored value.
-            GameManager.GM.Load();
-
             for (int r = 1; r <= 5; r++)
             {
                 if (i == GameManager.GM.PrevLevel1_5)
@@ -227,8 +220,6 @@ public class TemplateSpawner : MonoBehaviour
         if (playerscript.Level == 2)
         {
             int i = Random.Range(1, 6);
-
-            GameManager.GM.Load();
 
             for (int r = 1; r <= 5; r++)
             {
@@ -281,8 +272,6 @@ public class TemplateSpawner : MonoBehaviour
         {
             int i = Random.Range(1, 6);
 
-            GameManager.GM.Load();
-
             for (int r = 1; r <= 5; r++)
             {
                 if (i == GameManager.GM.PrevLevel2_5)
@@ -334,8 +323,6 @@ public class TemplateSpawner : MonoBehaviour
         {
             int i = Random.Range(1, 6);
 
-            GameManager.GM.Load();
-
             for (int r = 1; r <= 5; r++)
             {
                 if (i == GameManager.GM.PrevLevel3)
@@ -386,8 +373,6 @@ public class TemplateSpawner : MonoBehaviour
         if (playerscript.Level == 3.5f)
         {
             int i = Random.Range(1, 6);
-
-            GameManager.GM.Load();
 
             for (int r = 1; r <= 5; r++)
             {
@@ -441,8 +426,6 @@ public class TemplateSpawner : MonoBehaviour
         {
             int i = Random.Range(1, 6);
 
-            GameManager.GM.Load();
-
             for (int r = 1; r <= 5; r++)
             {
                 if (i == GameManager.GM.PrevLevel4)
@@ -493,8 +476,6 @@ public class TemplateSpawner : MonoBehaviour
         if (playerscript.Level == 4.5f)
         {
             int i = Random.Range(1, 6);
-
-            GameManager.GM.Load();
 
             for (int r = 1; r <= 5; r++)
             {
@@ -548,8 +529,6 @@ public class TemplateSpawner : MonoBehaviour
         {
             int i = Random.Range(1, 6);
 
-            GameManager.GM.Load();
-
             for (int r = 1; r <= 5; r++)
             {
                 if (i == GameManager.GM.PrevLevel5)
@@ -600,8 +579,6 @@ public class TemplateSpawner : MonoBehaviour
         if (playerscript.Level == 5.5f)
         {
             int i = Random.Range(1, 6);
-
-            GameManager.GM.Load();
 
             for (int r = 1; r <= 5; r++)
             {
@@ -655,8 +632,6 @@ public class TemplateSpawner : MonoBehaviour
         {
             int i = Random.Range(1, 6);
 
-            GameManager.GM.Load();
-
             for (int r = 1; r <= 5; r++)
             {
                 if (i == GameManager.GM.PrevLevel6)
@@ -707,8 +682,6 @@ public class TemplateSpawner : MonoBehaviour
         if (playerscript.Level == 6.5f)
         {
             int i = Random.Range(1, 6);
-
-            GameManager.GM.Load();
 
             for (int r = 1; r <= 5; r++)
             {
