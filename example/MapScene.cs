@@ -43,7 +43,7 @@ public static class MapScene
         cameraObject.AddComponent<ScaleCamera>();
         Trigger(Make("Activator", cameraObject, at: new Vector3(0, -12, 10))).gameObject.AddComponent<Activator>();
         Trigger(Make("Collector", cameraObject, at: new Vector3(0, 12, 10))).gameObject.AddComponent<Collector>();
-        Trigger(Make("Spawner", cameraObject, at: new Vector3(0, -8, 10))).gameObject.AddComponent<Spawner>();
+        var spawner = Trigger(Make("Spawner", cameraObject, at: new Vector3(0, -8, 10))).gameObject.AddComponent<Spawner>();
         var backdrop = Make("Backdrop", cameraObject, at: new Vector3(0, 0, 20));
         backdrop.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "Backdrop" };
         backdrop.AddComponent<ScaleBG>();
@@ -51,6 +51,7 @@ public static class MapScene
         var playerObject = Make("Player", null, "Player", new Vector3(0.116f, 0.2f, 90.39f));
         var player = playerObject.AddComponent<Player>();
         cameraMovement.Player = player;
+        cameraMovement.ShakeAmount = 0.1f;
         player.StartingSpeed = 3;
         player.MaxSpeed = 8;
         player.Acceleration = 0.1f;
@@ -75,6 +76,7 @@ public static class MapScene
             background.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "Background" };
             return background;
         }).ToArray();
+        spawner.Backgrounds = backgrounds;
         Make("Paralax").AddComponent<Paralaxing>().background = backgrounds.Select(b => b.transform).ToArray();
         foreach (var side in new[] { "LeftWall", "RightWall" })
             Make(side, null, side, new Vector3(side == "LeftWall" ? -4 : 4, 0, 0)).AddComponent<SideBounds>().Camera = cameraObject;
@@ -82,7 +84,8 @@ public static class MapScene
         lightObject.AddComponent<Light>();
         lightObject.AddComponent<LightManager>();
 
-        var templateObject = Make("TemplateSpawner");
+        // Sections land at their band's depth: Level1's local y 2145 is just below the boat.
+        var templateObject = Make("TemplateSpawner", at: new Vector3(0, -2150, 0));
         var templates = templateObject.AddComponent<TemplateSpawner>();
         player.Backgrounds = templateObject;
         foreach (var band in Bands)

@@ -476,7 +476,7 @@ public class Player : MonoBehaviour
                 transform.Rotate(0, 0, -Time.deltaTime * 150f * 2 * (CurrentSpeed / StartingSpeed));
             }
         }
-        else if(Left == false && Right == false && GameRunning == true && RespawnBool == false)
+        else if(Left == false && Right == false && GameRunning == true && RespawnBool == false && Sprinting == false)
         {
 			SetAnimation("SwimNormal", true);
         }

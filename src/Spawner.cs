@@ -7,8 +7,8 @@ public class Spawner : MonoBehaviour
 
     void Start()
     {
-        // Needs at least one tagged background at start, or indexing element 0 throws.
-        Backgrounds = GameObject.FindGameObjectsWithTag("Background");
+        // Backgrounds is set in the scene, inactive ones included, which a search by tag would
+        // not find; it needs at least one, or indexing element 0 throws.
         // LastY tracks the lowest background, which sits at the bottom of the descent.
         LastY = Backgrounds[0].transform.position.y;
         for (int i = 1; i < Backgrounds.Length; i++)

@@ -105,9 +105,8 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    // Once i differs, this branch runs on every remaining pass and saves the same
-                    // value again; continue only moves to the next pass.
-                    GameManager.GM.PrevLevel1 = i; GameManager.GM.Save(); continue;
+                    // Once i differs it is saved as the last choice and the rerolls stop.
+                    GameManager.GM.PrevLevel1 = i; GameManager.GM.Save(); break;
                     
                 }
             }
@@ -178,7 +177,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel1_5 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel1_5 = i; GameManager.GM.Save(); break;
                     
                 }
             }
@@ -229,7 +228,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel2 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel2 = i; GameManager.GM.Save(); break;
                    
                 }
             }
@@ -280,7 +279,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel2_5 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel2_5 = i; GameManager.GM.Save(); break;
                    
                 }
             }
@@ -331,7 +330,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel3 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel3 = i; GameManager.GM.Save(); break;
                    
                 }
             }
@@ -382,7 +381,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel3_5 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel3_5 = i; GameManager.GM.Save(); break;
                     
                 }
             }
@@ -434,7 +433,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel4 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel4 = i; GameManager.GM.Save(); break;
                     
                 }
             }
@@ -485,7 +484,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel4_5 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel4_5 = i; GameManager.GM.Save(); break;
                     
                 }
             }
@@ -537,7 +536,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel5 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel5 = i; GameManager.GM.Save(); break;
                    
                 }
             }
@@ -588,7 +587,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel5_5 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel5_5 = i; GameManager.GM.Save(); break;
                    
                 }
             }
@@ -640,7 +639,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel6 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel6 = i; GameManager.GM.Save(); break;
                     
                 }
             }
@@ -691,7 +690,7 @@ public class TemplateSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameManager.GM.PrevLevel6_5 = i; GameManager.GM.Save(); continue;
+                    GameManager.GM.PrevLevel6_5 = i; GameManager.GM.Save(); break;
                    
                 }
             }
