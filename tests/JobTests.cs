@@ -502,19 +502,6 @@ public class JobTests : SceneTest
         Assert.True(bubble.localPosition.y > y);
     }
 
-    static T Enemy<T>(Vector3 at) where T : MonoBehaviour
-    {
-        var enemy = new GameObject(typeof(T).Name) { tag = "Enemy" };
-        enemy.SetActive(false);
-        enemy.transform.position = at;
-        enemy.AddComponent<Rigidbody2D>();
-        var script = enemy.AddComponent<T>();
-        foreach (var name in new[] { "MovingSpeed", "RotatingSpeed", "Distance", "Limit", "LeftDistance", "RightDistance", "UpDownDistance" })
-            typeof(T).GetField(name)?.SetValue(script, name == "MovingSpeed" ? 0.5f : 5f);
-        enemy.SetActive(true);
-        return script;
-    }
-
     [Theory]
     [InlineData(typeof(ChaserEnemy))]
     [InlineData(typeof(DownUpEnemy))]
@@ -526,8 +513,7 @@ public class JobTests : SceneTest
     public void Job21_EnemiesMoveOnlyWhileTheGameRuns(Type type)
     {
         Start();
-        var enemy = (MonoBehaviour)typeof(JobTests).GetMethod(nameof(Enemy), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-            .MakeGenericMethod(type).Invoke(null, new object[] { new Vector3(0, -20, 0) });
+        var enemy = Enemy(type, 0.5f);
         Do("run 0.5");
         Engine.Trigger(enemy.gameObject, Player.HeadLight);
         Do("run 0.5");

@@ -55,4 +55,19 @@ public abstract class SceneTest : IDisposable
     protected static string Label(string name) => Host.Get(name).GetComponent<UnityEngine.UI.Text>().text;
 
     protected string Printed() => Output.ToString();
+
+    /// <summary>A blank enemy added to the scene beside the Player, 20 below the surface.</summary>
+    protected static MonoBehaviour Enemy(Type type, float speed = 1)
+    {
+        var enemy = new GameObject(type.Name) { tag = "Enemy" };
+        enemy.transform.position = new Vector3(0, -20, 0);
+        enemy.AddComponent<Rigidbody2D>();
+        var script = (MonoBehaviour)enemy.AddComponent(type);
+        foreach (var name in new[] { "RotatingSpeed", "Distance", "Limit", "LeftDistance", "RightDistance", "UpDownDistance" })
+            type.GetField(name)?.SetValue(script, 5f);
+        type.GetField("MovingSpeed").SetValue(script, speed);
+        return script;
+    }
+
+    protected static T Enemy<T>(float speed = 1) where T : MonoBehaviour => (T)Enemy(typeof(T), speed);
 }
