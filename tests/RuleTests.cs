@@ -116,6 +116,31 @@ public class RuleTests : SceneTest
         Assert.DoesNotContain("sound: RecordDistance", Printed().Substring(before));
     }
 
+    [Fact]
+    public void PassingABandKeepsWhatIsNotYetSaved()
+    {
+        Dive();
+        Do("trigger Player Money 5", "trigger Player Tutorial1Over");
+        Depth(260);
+        Do("run 0.05");
+        Assert.Equal(1.5, Player.Level);
+        Assert.Equal(105, GM.MoneyInSafehouse);
+        Assert.True(GM.TutorialPassed);
+        Assert.Equal(1, GM.TimesMapStarted);
+    }
+
+    [Fact]
+    public void RestartingFromThePausePanelKeepsTheCoinsOfTheRun()
+    {
+        Dive();
+        Do("trigger Player Money 5", "click MainMenuController.PauseTheGame", "click MainMenuController.ResetLevel");
+        Assert.False(Shown("PausePanel"));
+        Assert.False(Menu.GamePaused);
+        Do("run 3");
+        Assert.True(Shown("MenuUI"));
+        Assert.Equal(105, GM.MoneyInSafehouse);
+    }
+
     [Theory]
     [InlineData(250f, 1.0)]
     [InlineData(250.5f, 1.5)]
