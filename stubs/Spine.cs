@@ -14,7 +14,6 @@ namespace Spine
     public class TrackEntry
     {
         public string AnimationName { get; internal set; }
-        public bool Loop { get; internal set; }
     }
 
     public class AnimationState
@@ -22,7 +21,7 @@ namespace Spine
         readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop) =>
-            tracks[trackIndex] = new TrackEntry { AnimationName = animationName, Loop = loop };
+            tracks[trackIndex] = new TrackEntry { AnimationName = animationName };
 
         public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out var entry) ? entry : null;
     }
