@@ -1,5 +1,6 @@
 // The host's commands: what the engine and a player's fingers would do to the loaded scene.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -10,15 +11,15 @@ public static class Host
 {
     static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
 
+    static IEnumerable<GameObject> ActiveFirst() => Engine.Objects.OrderBy(g => g.activeInHierarchy ? 0 : 1);
+
     /// <summary>A scene object by name, active ones first.</summary>
-    public static GameObject Get(string name) =>
-        Engine.Objects.OrderBy(g => g.activeInHierarchy ? 0 : 1).FirstOrDefault(g => g.name == name);
+    public static GameObject Get(string name) => ActiveFirst().FirstOrDefault(g => g.name == name);
 
     /// <summary>The scene's script of that type, active ones first.</summary>
     public static T Script<T>() => (T)Script(typeof(T));
 
-    static object Script(Type type) => Engine.Objects.OrderBy(g => g.activeInHierarchy ? 0 : 1)
-        .Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
+    static object Script(Type type) => ActiveFirst().Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
 
     /// <summary>Carries out one command line; false once the program should end.</summary>
     public static bool Execute(string line)
