@@ -26,22 +26,29 @@ public static class Host
     {
         var words = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return true;
-        switch (words[0])
+        try
         {
-            case "run": Engine.Run(float.Parse(words[1], Invariant)); break;
-            case "click": Click(words[1], words.Skip(2).ToArray()); break;
-            case "touch" when words[1] == "up": Input.Lift(); break;
-            case "touch":
-                Input.SetTouch(words[1] == "down" ? TouchPhase.Began : TouchPhase.Moved,
-                    new Vector2(float.Parse(words[2], Invariant), float.Parse(words[3], Invariant)));
-                break;
-            case "tilt": Input.acceleration = new Vector3(float.Parse(words[1], Invariant), 0, 0); break;
-            case "trigger": Engine.Trigger(Get(words[1]), Other(words)); break;
-            case "leave": Engine.Leave(Get(words[1]), Other(words)); break;
-            case "collide": Engine.Collide(Get(words[1]), Other(words)); break;
-            case "show": Show(); break;
-            case "quit": Application.Quit(); break;
-            default: Console.WriteLine("unknown command: " + words[0]); break;
+            switch (words[0])
+            {
+                case "run": Engine.Run(float.Parse(words[1], Invariant)); break;
+                case "click": Click(words[1], words.Skip(2).ToArray()); break;
+                case "touch" when words[1] == "up": Input.Lift(); break;
+                case "touch":
+                    Input.SetTouch(words[1] == "down" ? TouchPhase.Began : TouchPhase.Moved,
+                        new Vector2(float.Parse(words[2], Invariant), float.Parse(words[3], Invariant)));
+                    break;
+                case "tilt": Input.acceleration = new Vector3(float.Parse(words[1], Invariant), 0, 0); break;
+                case "trigger": Engine.Trigger(Get(words[1]), Other(words)); break;
+                case "leave": Engine.Leave(Get(words[1]), Other(words)); break;
+                case "collide": Engine.Collide(Get(words[1]), Other(words)); break;
+                case "show": Show(); break;
+                case "quit": Application.Quit(); break;
+                default: Console.WriteLine("unknown command: " + words[0]); break;
+            }
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine($"{e.GetType().Name}: {e.Message}");
         }
         return !Engine.QuitRequested;
     }
@@ -62,12 +69,13 @@ public static class Host
         catch (TargetInvocationException e) { Console.WriteLine($"{e.InnerException.GetType().Name}: {e.InnerException.Message}"); }
     }
 
-    // The other side of a contact: an active object with that tag, or a new blank one.
+    // The other side of a contact: an active object with that tag, or a new blank one, always
+    // new when a value is given.
     static GameObject Other(string[] words)
     {
-        var found = GameObject.FindGameObjectWithTag(words[2]);
+        var found = words.Length > 3 ? null : GameObject.FindGameObjectWithTag(words[2]);
         if (found != null) return found;
-        var made = new GameObject(words[2]) { tag = words[2] };
+        var made = new GameObject("contact " + words[2]) { tag = words[2] };
         made.SetActive(false);
         int value = words.Length > 3 ? int.Parse(words[3], Invariant) : 0;
         if (words[2] == "Money")

@@ -118,9 +118,10 @@ public static class MapScene
         sound.SoundImagePause = Make("SoundButtonPause", menu.PausePanel).AddComponent<Image>();
 
         // The game screen.
-        var distance = Label("DistanceCount", menu.GameUI).gameObject.AddComponent<DistanceText>();
+        // DistanceText stays active with the result screen, where it writes the best distance.
+        var distance = Make("DistanceText").AddComponent<DistanceText>();
         distance.FontSize = 60;
-        distance.DistanceCountText = distance.GetComponent<Text>();
+        distance.DistanceCountText = Label("DistanceCount", menu.GameUI);
         distance.Player = playerObject.transform;
         distance.playerscript = player;
         Label("LivesLeft", menu.GameUI).gameObject.AddComponent<LivesLeft>().playerscript = player;

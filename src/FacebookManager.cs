@@ -101,6 +101,7 @@ public class FacebookManager : MonoBehaviour
 			delegate (IAppRequestResult result) {
 				IDictionary<string, object> resultList = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 				List<string> idList = new List<string> ();
+				foreach (object id in (List<object>) resultList["to"]) idList.Add (id.ToString ());
 				_friendCount = idList.Count;
 				GameManager.GM.MoneyInSafehouse += 200;
 				Analytics.CustomEvent("FacebookFriendIvited", new Dictionary<string, object> { 

@@ -211,8 +211,9 @@ public class MainMenuController : MonoBehaviour
     {
         // Reloads the save first, so the counter below starts from the stored value.
         GameManager.GM.Load();
-        // The outfit dived with is the one the next save keeps for the next start.
-        GameManager.GM.OutfitName = playerscript.CurrentOutfit;
+        // A free or bought outfit dived with (Buy hidden) is the one the next save keeps for the
+        // next start.
+        if (BuyButton.activeSelf == false) GameManager.GM.OutfitName = playerscript.CurrentOutfit;
         Analytics.CustomEvent("gameStarted");
         // Only raised in memory here; it is kept when a later Save runs, for example in
         // ResetLevel. MapManager shows its first hint when this equals 1.
@@ -496,14 +497,6 @@ public class MainMenuController : MonoBehaviour
         {
             Analytics.CustomEvent("QuitGamefromMainMenu");
         }
-        else if(GameUI.activeInHierarchy == true && PausePanel.activeInHierarchy == false)
-        {
-            Analytics.CustomEvent("QuitGamefromGame");
-        }
-        else if (GameUI.activeInHierarchy == true && PausePanel.activeInHierarchy == true)
-        {
-            Analytics.CustomEvent("QuitGamefromPausePanel");
-        }
         else if (GameUI.activeInHierarchy == true && AdOption.activeInHierarchy == true)
         {
             Analytics.CustomEvent("QuitGamefromAdOption");
@@ -511,6 +504,14 @@ public class MainMenuController : MonoBehaviour
         else if (GameUI.activeInHierarchy == true && CurrencyShopUI.activeInHierarchy == true)
         {
             Analytics.CustomEvent("QuitGamefromCurrencyShop");
+        }
+        else if(GameUI.activeInHierarchy == true && PausePanel.activeInHierarchy == false)
+        {
+            Analytics.CustomEvent("QuitGamefromGame");
+        }
+        else if (GameUI.activeInHierarchy == true && PausePanel.activeInHierarchy == true)
+        {
+            Analytics.CustomEvent("QuitGamefromPausePanel");
         }
         else if (GameResultUI.activeInHierarchy == true)
         {

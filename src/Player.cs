@@ -942,6 +942,9 @@ public class Player : MonoBehaviour
         transform.position = new Vector3(0.116f, 0.2f, 90.39f);
         transform.localEulerAngles = Vector3.zero;
         Rotation = Vector3.zero;
+        // A respawn still running ends here, or FixedUpdate would set Blink over IdleBoat.
+        RespawnBool = false;
+        RespawnTimer = 0;
         SetAnimation("IdleBoat", true);
         // Reloading from GameManager brings back the saved values before oxygen is refilled from
         // them.

@@ -6,7 +6,7 @@ public class ScaleCamera : MonoBehaviour
     public int nativeHeight = 480;
     public float PixelsToUnit = 200f;
 
-    void Start()
+    void Awake()
     {
         ScaleByWidth();
     }

@@ -134,8 +134,7 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles music between 0 dB and -80 dB. Only the music level changes, but the sound button
-    /// images are switched along with it.
+    /// Toggles music between 0 dB and -80 dB.
     /// </summary>
     public void MusicVol()
     {
@@ -148,9 +147,6 @@ public class SoundManager : MonoBehaviour
             //Moving to desire Image
             MusicImageStart.sprite = MusicButton[1];
             MusicImagePause.sprite = MusicButton[1];
-
-            SoundImageStart.sprite = SoundButton[1];
-            SoundImagePause.sprite = SoundButton[1];
         }
         else if (CurrentMusicVolume == -80f)
         {
@@ -160,9 +156,6 @@ public class SoundManager : MonoBehaviour
             //Moving to desired Image
             MusicImageStart.sprite = MusicButton[0];
             MusicImagePause.sprite = MusicButton[0];
-
-            SoundImageStart.sprite = SoundButton[0];
-            SoundImagePause.sprite = SoundButton[0];
         }
         MasterMixer.SetFloat("MusicVolume", CurrentMusicVolume);
     }

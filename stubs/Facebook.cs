@@ -1,5 +1,6 @@
 // Stand-in for the Facebook SDK (Facebook.Unity, Facebook.MiniJSON): a local user logs in,
-// app requests reach nobody; MiniJSON parses real JSON through System.Text.Json.
+// app requests reach the Recipients a test gives, nobody otherwise; MiniJSON parses real JSON
+// through System.Text.Json.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +36,7 @@ namespace Facebook.Unity
     {
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
+        public static List<string> Recipients { get; } = new List<string>();
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
@@ -54,14 +56,15 @@ namespace Facebook.Unity
             IEnumerable<string> excludeIds, int? maxRecipients, string data, string title,
             FacebookDelegate<IAppRequestResult> callback)
         {
-            Console.WriteLine("facebook: request \"" + title + "\" sent to nobody");
-            callback?.Invoke(new Result { RawResult = JsonSerializer.Serialize(new { request = Guid.NewGuid().ToString("N"), to = new string[0] }) });
+            Console.WriteLine("facebook: request \"" + title + "\" sent to " + (Recipients.Count == 0 ? "nobody" : string.Join(", ", Recipients)));
+            callback?.Invoke(new Result { RawResult = JsonSerializer.Serialize(new { request = Guid.NewGuid().ToString("N"), to = Recipients }) });
         }
 
         internal static void Reset()
         {
             IsInitialized = false;
             AccessToken.CurrentAccessToken = null;
+            Recipients.Clear();
         }
     }
 }

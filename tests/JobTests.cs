@@ -242,10 +242,12 @@ public class JobTests : SceneTest
     {
         Dive();
         Depth(50);
-        Do("run 0.05", "trigger Player Money 7", "trigger Player Tutorial1Over", "click Player.GameOver");
+        Do("run 0.05", "trigger Player Money 7", "trigger Player Tutorial1Over", "collide Player Obstacle", "click Player.Respawn");
+        Do("run 0.1", "click Player.GameOver", "run 0.1");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("GameResultUI"));
         Assert.True(Shown("RecordText"));
+        Assert.Equal(GM.BestDistance + "", Label("BestDistanceCount"));
         Assert.Contains("sound: RecordDistance", Printed());
         Assert.Equal(Player.DistanceCount, GM.BestDistance);
         GM.Load();
@@ -257,6 +259,7 @@ public class JobTests : SceneTest
         Do("run 3");
         Assert.True(Camera.main.transform.position.y > 2.58f);
         Assert.True(Shown("MenuUI"));
+        Assert.Equal("IdleBoat", Player.skeleton.state.GetCurrent(0).AnimationName);
         Assert.Equal(2, Player.AdditionalChance);
         Assert.Equal(0, Player.DistanceCount);
         Assert.False(Player.Level1);
@@ -398,13 +401,14 @@ public class JobTests : SceneTest
         Assert.True(FB.IsLoggedIn);
         Assert.Equal(new[] { "public_profile", "email", "user_friends" }, AccessToken.CurrentAccessToken.Permissions);
 
+        FB.Recipients.AddRange(new[] { "friend-1", "friend-2" });
         Do("click FacebookManager.InviteFriends");
         GM.Load();
         Assert.Equal(300, GM.MoneyInSafehouse);
-        Assert.Contains("analytics: FacebookFriendIvited amount=0", Printed());
+        Assert.Contains("analytics: FacebookFriendIvited amount=2", Printed());
 
         Do("click MainMenuController.GiveShareRewardUI", "run 0.05");
-        Assert.Equal("+0", Label("ShareReward"));
+        Assert.Equal("+200", Label("ShareReward"));
     }
 
     [Fact]
@@ -432,12 +436,16 @@ public class JobTests : SceneTest
         Assert.Same(sound.MusicButton[1], sound.MusicImagePause.sprite);
         Assert.Same(sound.SoundButton[1], sound.SoundImageStart.sprite);
 
-        Do("run 0.05", "click SoundManager.SoundVol", "click SoundManager.MusicVol");
-        sound.MasterMixer.GetFloat("SoundsVolume", out effects);
+        Do("run 0.05", "click SoundManager.MusicVol");
         sound.MasterMixer.GetFloat("MusicVolume", out music);
-        Assert.Equal(-15, effects);
         Assert.Equal(0, music);
         Assert.Same(sound.MusicButton[0], sound.MusicImageStart.sprite);
+        Assert.Same(sound.SoundButton[1], sound.SoundImagePause.sprite);
+
+        Do("click SoundManager.SoundVol");
+        sound.MasterMixer.GetFloat("SoundsVolume", out effects);
+        Assert.Equal(-15, effects);
+        Assert.Same(sound.SoundButton[0], sound.SoundImageStart.sprite);
     }
 
     [Fact]

@@ -249,7 +249,7 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
-    public void ALockedOutfitIsNotSelectedAndCostsItsOwnPrice()
+    public void ALockedOutfitIsNotSelectedNorKeptAndCostsItsOwnPrice()
     {
         Start();
         GM.MoneyInSafehouse = 20000;
@@ -258,6 +258,13 @@ public class RuleTests : SceneTest
         Assert.Equal("10K", Label("OutfitPrice"));
         Assert.True(GM.Outfit1);
         Assert.False(GM.Outfit3);
+        Do("click MainMenuController.Menu", "click MainMenuController.StartGame", "run 1.1", "click Player.GameOver");
+        Start();
+        Assert.Equal(0, Player.CurrentOutfit);
+
+        GM.MoneyInSafehouse = 20000;
+        Do("click MainMenuController.OpenShopUI", "click UpgradeClass.OutFits", "run 0.02");
+        Do("click SkinSlider.NextOutfit", "click SkinSlider.NextOutfit", "click SkinSlider.NextOutfit", "run 0.02");
         Do("click MainMenuController.BuyOutfit");
         Assert.Equal(10000, GM.MoneyInSafehouse);
         Assert.True(GM.Outfit3 && !GM.Outfit1);
@@ -305,7 +312,7 @@ public class RuleTests : SceneTest
     {
         Dive();
         Assert.Equal(7.115f, Camera.main.orthographicSize, 3);
-        Assert.Equal(new Vector3(5.625f, 10, 1).ToString(), Host.Get("Backdrop").transform.localScale.ToString());
+        Assert.Equal(new Vector3(8.00f, 14.23f, 1).ToString(), Host.Get("Backdrop").transform.localScale.ToString());
         Assert.Equal(Camera.main.transform.position.y, Host.Get("LeftWall").transform.position.y, 3);
 
         var background = Host.Get("Background1").transform;
@@ -362,6 +369,10 @@ public class RuleTests : SceneTest
         Dive();
         Do("click MainMenuController.PauseTheGame", "click MainMenuController.QuitTheGame");
         Assert.Contains("analytics: QuitGamefromPausePanel", Printed());
+        Dive();
+        Do("collide Player Obstacle", "click Player.Respawn", "collide Player Obstacle", "click Player.Respawn", "collide Player Obstacle");
+        Do("click MainMenuController.QuitTheGame");
+        Assert.Contains("analytics: QuitGamefromAdOption", Printed());
         Dive();
         Do("click Player.GameOver", "click MainMenuController.QuitTheGame");
         Assert.Contains("analytics: QuitGamefromGameResultScreen", Printed());
