@@ -147,7 +147,7 @@ public static class MapScene
         var result = Label("GameResult", menu.GameResultUI).gameObject.AddComponent<GameResultPanel>();
         result.GameResult = result.GetComponent<Text>();
         result.ResultImg = result.gameObject.AddComponent<Image>();
-        result.ResultSprite = Sprites("Result");
+        result.ResultSprite = Sprites("Won", "Lost");
         result.playerscript = player;
         distance.BestDistanceText = Label("BestDistanceCount", menu.GameResultUI);
         Label("BestDistance", menu.GameResultUI).gameObject.AddComponent<BestDistance>().FontSize = 40;

@@ -31,8 +31,8 @@ public class BestDistance : MonoBehaviour
     void SetFont()
     {
        
-        // Integer division makes both ratios 0 unless width equals height, so the size usually
-        // comes out 0 and at most FontSize.
-        BestDistanceText.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        // Both products are multiplied out before the integer division, so this is FontSize on
+        // every screen.
+        BestDistanceText.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 }

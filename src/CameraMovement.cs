@@ -30,6 +30,7 @@ public class CameraMovement : MonoBehaviour
         CameraIsMoving = true;
         ResetCameraB = false;
         PosY = transform.position.y;
+        CameraPosition = transform.position;
         thisbody = this.gameObject.GetComponent<Rigidbody2D>();
         Shark = false;
     }
@@ -41,11 +42,11 @@ public class CameraMovement : MonoBehaviour
             // Vertical shake is quartered so the camera jitters mostly sideways.
             Vector2 ShakePos = Random.insideUnitCircle * ShakeAmount; 
 
-            transform.position = new Vector3(transform.position.x + ShakePos.x, 
+            transform.position = new Vector3(CameraPosition.x + ShakePos.x, 
                                              transform.position.y + ShakePos.y/4, transform.position.z);
-            // Shake is applied to the live position each step, so the offsets add up rather than
-            // returning to a centre.
+            // Sideways the shake is taken about the starting x, to which the last step returns.
             ShakeTimer -= Time.deltaTime;
+            if (ShakeTimer <= 0) transform.position = new Vector3(CameraPosition.x, transform.position.y, transform.position.z);
         }
 
         if (CameraIsMoving && !MainMenuController.MC.GamePaused && Player.GameRunning)

@@ -23,6 +23,7 @@ public class FacebookManager : MonoBehaviour
 		else
 		{
 			Destroy(gameObject);
+			return;
 		}
 		
 		
@@ -99,15 +100,17 @@ public class FacebookManager : MonoBehaviour
 			string.Empty,
 			"Dive",
 			delegate (IAppRequestResult result) {
+				// A cancelled or failed request invites nobody and pays nothing.
+				if (result.Cancelled || !string.IsNullOrEmpty(result.Error)) return;
 				IDictionary<string, object> resultList = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 				List<string> idList = new List<string> ();
 				foreach (object id in (List<object>) resultList["to"]) idList.Add (id.ToString ());
 				_friendCount = idList.Count;
-				GameManager.GM.MoneyInSafehouse += 200;
+				GameManager.GM.MoneyInSafehouse += InviteGoldBonus;
 				Analytics.CustomEvent("FacebookFriendIvited", new Dictionary<string, object> { 
 					{ "amount", _friendCount}});
+				GameManager.GM.Save();
 			});
-		GameManager.GM.Save();
 
 		
 	}

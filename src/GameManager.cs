@@ -159,8 +159,14 @@ public class GameManager : MonoBehaviour
 			// makes Deserialize throw.
 			bf.Binder = new PlayerDataBinder();
 			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
-			// A corrupt or foreign file throws here, and nothing after this line runs.
-			PlayerData data = (PlayerData)bf.Deserialize(file);
+			// A corrupt or foreign file is closed and ignored, so every field keeps its value.
+			PlayerData data;
+			try {
+				data = (PlayerData)bf.Deserialize(file);
+			} catch (SerializationException) {
+				file.Close();
+				return;
+			}
 			file.Close();
 
 

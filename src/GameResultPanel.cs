@@ -26,8 +26,14 @@ public class GameResultPanel : MonoBehaviour
 
 	void GameOver()
 	{
-		GameResult.text = "You Won!";
-		ResultImg.sprite = ResultSprite [0];
+		// A new record is a win, as Player.GameOver judges it; any other end of a run is a loss.
+		if (playerscript.RecordText.activeSelf) {
+			GameResult.text = "You Won!";
+			ResultImg.sprite = ResultSprite [0];
+		} else {
+			GameResult.text = "You Lost!";
+			ResultImg.sprite = ResultSprite [1];
+		}
 
 	}
 }

@@ -22,7 +22,7 @@ public class HealthUpMoneyText : MonoBehaviour
 
     void SetFont()
     {
-        UpgradeCost.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        UpgradeCost.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 
     void UpdateCost()

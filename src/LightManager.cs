@@ -19,8 +19,8 @@ public class LightManager : MonoBehaviour {
 	void Update () {
 
 		// Intensity falls linearly with depth. For example, at y = -1000 the intensity is 1.37 -
-		// 0.685 = 0.685, it reaches 0 at y = -2000, and it goes negative below that.
+		// 0.685 = 0.685, and it reaches 0 at y = -2000 and stays there below that.
 		float LightIntensity = Intensity + playerScript.transform.position.y / 2000 * Intensity;
-		thislight.intensity = LightIntensity;
+		thislight.intensity = Mathf.Clamp (LightIntensity, 0f, 1.37f);
 	}
 }

@@ -25,7 +25,7 @@ public class MagnetUpMoneyText : MonoBehaviour
 
     void SetFont()
     {
-        UpgradeCost.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        UpgradeCost.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 
     void UpdateCost()

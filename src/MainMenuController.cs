@@ -313,11 +313,11 @@ public class MainMenuController : MonoBehaviour
 
     /// <summary>
     /// Charges the price once, the first time only, because each branch requires the outfit to
-    /// still be locked.
+    /// still be locked and the bank to hold its price.
     /// </summary>
     public void BuyOutfit()
     {
-        if (playerscript.CurrentOutfit == 2 && GameManager.GM.Outfit2Unlocked == false)
+        if (playerscript.CurrentOutfit == 2 && GameManager.GM.Outfit2Unlocked == false && GameManager.GM.MoneyInSafehouse >= Outfit2Price)
         {
             GameManager.GM.Outfit2 = true;
             GameManager.GM.Outfit2Unlocked = true;
@@ -327,7 +327,7 @@ public class MainMenuController : MonoBehaviour
             // selected.
             CheckOutfit();
         }
-        else if (playerscript.CurrentOutfit == 3 && GameManager.GM.Outfit3Unlocked == false)
+        else if (playerscript.CurrentOutfit == 3 && GameManager.GM.Outfit3Unlocked == false && GameManager.GM.MoneyInSafehouse >= Outfit3Price)
         {
             GameManager.GM.Outfit3 = true;
             GameManager.GM.Outfit3Unlocked = true;
@@ -335,7 +335,7 @@ public class MainMenuController : MonoBehaviour
             GameManager.GM.Save();
             CheckOutfit();
         }
-        else if (playerscript.CurrentOutfit == 4 && GameManager.GM.Outfit4Unlocked == false)
+        else if (playerscript.CurrentOutfit == 4 && GameManager.GM.Outfit4Unlocked == false && GameManager.GM.MoneyInSafehouse >= Outfit4Price)
         {
             GameManager.GM.Outfit4 = true;
             GameManager.GM.Outfit4Unlocked = true;

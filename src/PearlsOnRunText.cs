@@ -37,6 +37,6 @@ public class PearlsOnRunText : MonoBehaviour
 
     void SetFont()
     {
-        MoneyCount.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        MoneyCount.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 }

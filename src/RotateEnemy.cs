@@ -22,14 +22,14 @@ public class RotateEnemy : MonoBehaviour
 			if (!GoingLeft) {
 				
 
-				// Turning a fixed amount each step and then moving along transform.up makes the
+				// Turning RotatingSpeed degrees a second and then moving along transform.up makes the
 				// body trace a circle. The sign of the rotation decides which way it circles.
-				transform.Rotate (0, 0, -Time.deltaTime * 100);
+				transform.Rotate (0, 0, -Time.deltaTime * RotatingSpeed);
 				EnemyBody.MovePosition (transform.position + transform.up * MovingSpeed * Time.deltaTime);
 
 			} else {
 			
-				transform.Rotate (0, 0, Time.deltaTime * 100);
+				transform.Rotate (0, 0, Time.deltaTime * RotatingSpeed);
 				EnemyBody.MovePosition (transform.position + transform.up * MovingSpeed * Time.deltaTime);
 			}
 

@@ -23,7 +23,7 @@ public class StandardOutfitMoney : MonoBehaviour
 
     void SetFont()
     {
-        UpgradeCost.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        UpgradeCost.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 
     void UpdateCost()

@@ -20,6 +20,6 @@ public class TotalMoneyOnRun : MonoBehaviour
 
     void SetFont()
     {
-        TotalRunMoney.fontSize = Screen.width / Screen.height * (Screen.height / Screen.width) * FontSize;
+        TotalRunMoney.fontSize = Screen.width * Screen.height / (Screen.height * Screen.width) * FontSize;
     }
 }

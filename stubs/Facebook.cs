@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK (Facebook.Unity, Facebook.MiniJSON): a local user logs in,
-// app requests reach the Recipients a test gives, nobody otherwise; MiniJSON parses real JSON
-// through System.Text.Json.
+// app requests reach the Recipients a test gives, nobody otherwise, and are cancelled when a test
+// says so; MiniJSON parses real JSON through System.Text.Json.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,8 @@ namespace Facebook.Unity
     public interface IResult
     {
         string RawResult { get; }
+        bool Cancelled { get; }
+        string Error { get; }
     }
 
     public interface ILoginResult : IResult { }
@@ -23,6 +25,8 @@ namespace Facebook.Unity
     class Result : ILoginResult, IAppRequestResult
     {
         public string RawResult { get; set; }
+        public bool Cancelled { get; set; }
+        public string Error { get; set; }
     }
 
     public class AccessToken
@@ -37,6 +41,7 @@ namespace Facebook.Unity
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
         public static List<string> Recipients { get; } = new List<string>();
+        public static bool CancelRequests { get; set; }
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
@@ -56,6 +61,12 @@ namespace Facebook.Unity
             IEnumerable<string> excludeIds, int? maxRecipients, string data, string title,
             FacebookDelegate<IAppRequestResult> callback)
         {
+            if (CancelRequests)
+            {
+                Console.WriteLine("facebook: request \"" + title + "\" cancelled");
+                callback?.Invoke(new Result { RawResult = JsonSerializer.Serialize(new { cancelled = true }), Cancelled = true });
+                return;
+            }
             Console.WriteLine("facebook: request \"" + title + "\" sent to " + (Recipients.Count == 0 ? "nobody" : string.Join(", ", Recipients)));
             callback?.Invoke(new Result { RawResult = JsonSerializer.Serialize(new { request = Guid.NewGuid().ToString("N"), to = Recipients }) });
         }
@@ -65,6 +76,7 @@ namespace Facebook.Unity
             IsInitialized = false;
             AccessToken.CurrentAccessToken = null;
             Recipients.Clear();
+            CancelRequests = false;
         }
     }
 }

@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Facebook.Unity;
 using UnityEngine;
@@ -33,7 +32,9 @@ public class JobTests : SceneTest
         for (int n = 0; n < fields.Count; n++) Assert.Equal(Sample(fields[n].FieldType, n + 1), fields[n].GetValue(GM));
         using (var file = File.Create(Path.Combine(Application.persistentDataPath, "playerInfo.dat")))
             new BinaryFormatter().Serialize(file, new Foreign { Value = 1 });
-        Assert.Throws<SerializationException>(() => GM.Load());
+        Start();
+        GM.Load();
+        Assert.Equal(100, GM.MoneyInSafehouse);
     }
 
     [Fact]
@@ -321,6 +322,9 @@ public class JobTests : SceneTest
         Assert.False(Shown("PlayButton"));
         Assert.Equal("1000", Label("OutfitPrice"));
         Assert.False(Host.Get("BuyButton").GetComponent<Button>().interactable);
+        Do("click MainMenuController.BuyOutfit");
+        Assert.Equal(100, GM.MoneyInSafehouse);
+        Assert.False(GM.Outfit2Unlocked);
 
         GM.MoneyInSafehouse = 1500;
         Do("run 0.05");
@@ -404,8 +408,12 @@ public class JobTests : SceneTest
         FB.Recipients.AddRange(new[] { "friend-1", "friend-2" });
         Do("click FacebookManager.InviteFriends");
         GM.Load();
-        Assert.Equal(300, GM.MoneyInSafehouse);
+        Assert.Equal(200, GM.MoneyInSafehouse);
         Assert.Contains("analytics: FacebookFriendIvited amount=2", Printed());
+        FB.CancelRequests = true;
+        Do("click FacebookManager.InviteFriends");
+        Assert.Equal(200, GM.MoneyInSafehouse);
+        Assert.DoesNotContain("Exception", Printed());
 
         Do("click MainMenuController.GiveShareRewardUI", "run 0.05");
         Assert.Equal("+200", Label("ShareReward"));
@@ -462,6 +470,11 @@ public class JobTests : SceneTest
         Assert.Equal(GM.BestDistance + "", Label("BestDistanceCount"));
         Assert.Equal(GM.BestDistance + " m", Label("BestDistance"));
         Assert.Equal("112", Label("PearlsOnRun"));
+        Do("click MainMenuController.ResetLevel", "click MainMenuController.StartGame", "run 1.1");
+        GM.BestDistance = 1000;
+        Do("click Player.GameOver", "run 0.05");
+        Assert.Equal("You Lost!", Label("GameResult"));
+        Assert.Equal("Lost", Host.Get("GameResult").GetComponent<Image>().sprite.name);
 
         Do("click MainMenuController.Menu", "run 0.05");
         Assert.Equal("112", Label("TotalMoney"));
