@@ -60,7 +60,7 @@ public class CameraMovement : MonoBehaviour
         }
         // Keeps SmoothDamp's velocity in step with the rigidbody so physics and smoothing don't
         // fight.
-        velocity = thisbody.velocity; ;
+        velocity = thisbody.velocity;
     }
 
     public void SetTimer(float time)

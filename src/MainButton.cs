@@ -106,7 +106,7 @@ public class MainButton : MonoBehaviour
                     Y = Mathf.Lerp(Y, ((myTouch.position.y) - Screen.height / 9), 0.3f);
                     Y = Mathf.Clamp(Y, -50, 50);
                     X = Mathf.Clamp(X, -50, 50);
-                    follow.anchoredPosition3D = new Vector3(X, Y, 0); ;
+                    follow.anchoredPosition3D = new Vector3(X, Y, 0);
                 }
             }
             if (myTouch.phase == TouchPhase.Stationary)
@@ -123,7 +123,7 @@ public class MainButton : MonoBehaviour
                     Y = Mathf.Lerp(Y, ((myTouch.position.y) - Screen.height / 9), 0.3f);
                     Y = Mathf.Clamp(Y, -50, 50);
                     X = Mathf.Clamp(X, -50, 50);
-                    follow.anchoredPosition3D = new Vector3(X, Y, 0); ;
+                    follow.anchoredPosition3D = new Vector3(X, Y, 0);
                 }
             }
             if (myTouch.phase == TouchPhase.Ended)
@@ -133,7 +133,7 @@ public class MainButton : MonoBehaviour
                 Y = Mathf.Lerp(Y, 0, 0.3f);
                 Y = Mathf.Clamp(Y, -50, 50);
                 X = Mathf.Clamp(X, -50, 50);
-                follow.anchoredPosition3D = new Vector3(X, Y, 0); ;
+                follow.anchoredPosition3D = new Vector3(X, Y, 0);
             }
         }else
         {
@@ -143,7 +143,7 @@ public class MainButton : MonoBehaviour
             Y = Mathf.Lerp(Y, 0, 0.3f);
             Y = Mathf.Clamp(Y, -50, 50);
             X = Mathf.Clamp(X, -50, 50);
-            follow.anchoredPosition3D = new Vector3(X, Y, 0); ;
+            follow.anchoredPosition3D = new Vector3(X, Y, 0);
         }
 
         }

@@ -565,8 +565,8 @@ public class Player : MonoBehaviour
                 Debug.Log("The ad was successfully shown.");
                 Respawn();
                 Analytics.CustomEvent("RespawnWatchedAd");
-                break
-;            case ShowResult.Skipped:
+                break;
+            case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
                 GameOver();
                 break;
@@ -589,8 +589,8 @@ public class Player : MonoBehaviour
                 GameManager.GM.MoneyInSafehouse = GameManager.GM.MoneyInSafehouse + 500;
                 GameManager.GM.Save();
                 Analytics.CustomEvent("MoneyWatchedAd");
-                break
-;            case ShowResult.Skipped:
+                break;
+            case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
                 break;
             case ShowResult.Failed:
