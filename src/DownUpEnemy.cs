@@ -30,14 +30,12 @@ public class DownUpEnemy : MonoBehaviour
             var velocity = EnemyBody.velocity;
             velocity.y = -MovingSpeed;
             EnemyBody.velocity = velocity;
-            var PositionY = this.transform.position.y;
         }
         else if (!Down && player.GameRunning && Activated)
         {
             var velocity = EnemyBody.velocity;
             velocity.y = MovingSpeed;
             EnemyBody.velocity = velocity;
-            var PositionY = this.transform.position.y;
         }
 
         else if (!player.GameRunning || !Activated)

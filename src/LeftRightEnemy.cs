@@ -27,7 +27,6 @@ public class LeftRightEnemy : MonoBehaviour
             var velocity = EnemyBody.velocity;
             velocity.x = -MovingSpeed;
             EnemyBody.velocity = velocity;
-            var PositionX = this.transform.position.x; 
                 // The sprite is mirrored with a scale of -1 to face its direction; any other scale
                 // values are overwritten.
                 transform.localScale = new Vector3(-1, 1, 1);
@@ -37,7 +36,6 @@ public class LeftRightEnemy : MonoBehaviour
             var velocity = EnemyBody.velocity;
             velocity.x = MovingSpeed;
             EnemyBody.velocity = velocity;
-            var PositionX = this.transform.position.x;
                 transform.localScale = new Vector3(1, 1, 1);
             }
         }

@@ -22,7 +22,7 @@ public class LivesLeft : MonoBehaviour
 	void SetValue(){
 		// AdditionalChance counts lives beyond the current one, so 0 gives "1 LIFE LEFT". Below 1,
 		// the text is left unchanged.
-		int lives = (playerscript.AdditionalChance +1);
+		int lives = playerscript.AdditionalChance + 1;
 		if (lives > 1) {
 			
 			text.text = lives + " LIVES LEFT";

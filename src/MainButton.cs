@@ -61,8 +61,7 @@ public class MainButton : MonoBehaviour
         if (GameManager.GM.Controls == "Tilt") {
             if ((-playerscript.transform.position.y) > 3)
             {
-                Vector3 inputAcceleration = Vector3.zero;
-                inputAcceleration = Input.acceleration;
+                Vector3 inputAcceleration = Input.acceleration;
                 if (inputAcceleration.x > 0.12)
                 {
                     playerscript.MoveRight();
@@ -102,8 +101,8 @@ public class MainButton : MonoBehaviour
                     // The joystick knob moves 30% of the way toward the touch each frame, measured
                     // from the point (width/2, height/9). It is then held within 50 units of that
                     // centre on each axis.
-                    X = Mathf.Lerp(X, ((myTouch.position.x) - Screen.width / 2), 0.3f);
-                    Y = Mathf.Lerp(Y, ((myTouch.position.y) - Screen.height / 9), 0.3f);
+                    X = Mathf.Lerp(X, (myTouch.position.x - Screen.width / 2), 0.3f);
+                    Y = Mathf.Lerp(Y, (myTouch.position.y - Screen.height / 9), 0.3f);
                     Y = Mathf.Clamp(Y, -50, 50);
                     X = Mathf.Clamp(X, -50, 50);
                     follow.anchoredPosition3D = new Vector3(X, Y, 0);
@@ -119,8 +118,8 @@ public class MainButton : MonoBehaviour
                     /* Athan2 returns the angle in radians, so converting it to degrees */
                     float Zangle = Mathf.Atan2(screenToWorldPointPosition.y, screenToWorldPointPosition.x) * Mathf.Rad2Deg;
                     playerscript.playerTransform.rotation = Quaternion.Lerp(playerscript.playerTransform.rotation, Quaternion.Euler(0, 0, Zangle + 90), 6 * Time.deltaTime * (playerscript.CurrentSpeed / playerscript.StartingSpeed));
-                    X = Mathf.Lerp(X, ((myTouch.position.x) - Screen.width / 2), 0.3f);
-                    Y = Mathf.Lerp(Y, ((myTouch.position.y) - Screen.height / 9), 0.3f);
+                    X = Mathf.Lerp(X, (myTouch.position.x - Screen.width / 2), 0.3f);
+                    Y = Mathf.Lerp(Y, (myTouch.position.y - Screen.height / 9), 0.3f);
                     Y = Mathf.Clamp(Y, -50, 50);
                     X = Mathf.Clamp(X, -50, 50);
                     follow.anchoredPosition3D = new Vector3(X, Y, 0);

@@ -630,7 +630,7 @@ public class Player : MonoBehaviour
             SprintTimer = 0;
             Sprinting = false;
             skeleton.timeScale = 1;
-            playerbody.MovePosition((Vector2)(transform.position - transform.up * CurrentSpeed * Time.deltaTime));
+            playerbody.MovePosition(transform.position - transform.up * CurrentSpeed * Time.deltaTime);
         }
         else if (SprintTimer > 0 && Sprinting == true)
         {
@@ -638,7 +638,7 @@ public class Player : MonoBehaviour
             SprintTimer = SprintTimer - Time.deltaTime;
             skeleton.timeScale = 1.5f;
 
-            playerbody.MovePosition((Vector2)(transform.position - transform.up * (CurrentSpeed + 2) * Time.deltaTime));
+            playerbody.MovePosition(transform.position - transform.up * (CurrentSpeed + 2) * Time.deltaTime);
         }
     }
 
@@ -754,7 +754,7 @@ public class Player : MonoBehaviour
                 }
                 AdditionalChance--;
                 // The price grows with distance: 100 distance costs 80.
-                PriceOfRespawn = (int)((DistanceCount) / 1.25f);
+                PriceOfRespawn = (int)(DistanceCount / 1.25f);
                 RespawnPrice.text = PriceOfRespawn + "";
                 AdOption.SetActive(true);
                 Time.timeScale = 0;
