@@ -94,7 +94,7 @@ public class MainButton : MonoBehaviour
                     Vector3 screenToWorldPointPosition = Camera.main.ScreenToWorldPoint(myTouch.position) - button.transform.position;
                     screenToWorldPointPosition.Normalize();
 
-                    /* Athan2 returns the angle in radians, so converting it to degrees */
+                    /* Atan2 returns the angle in radians, so converting it to degrees */
                     float Zangle = Mathf.Atan2(screenToWorldPointPosition.y, screenToWorldPointPosition.x) * Mathf.Rad2Deg;
 
                     playerscript.playerTransform.rotation = Quaternion.Lerp(playerscript.playerTransform.rotation, Quaternion.Euler(0, 0, Zangle + 90), 6 * Time.deltaTime * (playerscript.CurrentSpeed / playerscript.StartingSpeed));
@@ -115,7 +115,7 @@ public class MainButton : MonoBehaviour
                     Vector3 screenToWorldPointPosition = Camera.main.ScreenToWorldPoint(myTouch.position) - button.transform.position;
                     screenToWorldPointPosition.Normalize();
 
-                    /* Athan2 returns the angle in radians, so converting it to degrees */
+                    /* Atan2 returns the angle in radians, so converting it to degrees */
                     float Zangle = Mathf.Atan2(screenToWorldPointPosition.y, screenToWorldPointPosition.x) * Mathf.Rad2Deg;
                     playerscript.playerTransform.rotation = Quaternion.Lerp(playerscript.playerTransform.rotation, Quaternion.Euler(0, 0, Zangle + 90), 6 * Time.deltaTime * (playerscript.CurrentSpeed / playerscript.StartingSpeed));
                     X = Mathf.Lerp(X, (myTouch.position.x - Screen.width / 2), 0.3f);

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Paralaxing : MonoBehaviour {
 
     public Transform[] background;
-    private float[] parralaxscales;
+    private float[] parallaxScales;
     public float smoothing = 1f;
 
     private Transform cam;
@@ -22,12 +22,12 @@ public class Paralaxing : MonoBehaviour {
     {
         prevCamPos = cam.position;
 
-        parralaxscales = new float[background.Length];
+        parallaxScales = new float[background.Length];
         for (int i = 0; i < background.Length; i++)
         {
             // The scale is the layer's z position made negative: a layer at z = -2 moves 2 units
             // for each unit the camera moves. A layer at z = 0 does not move.
-            parralaxscales[i] = background[i].position.z * -1;
+            parallaxScales[i] = background[i].position.z * -1;
         }
     }
 	
@@ -36,12 +36,12 @@ public class Paralaxing : MonoBehaviour {
     {
         for (int i = 0; i < background.Length; i++)
         {
-            float parralax = (prevCamPos.x - cam.position.x) * parralaxscales[i];
-            float backgroundTargetPosX = background[i].position.x + parralax;
-            Vector3 backgrounfTargetpos = new Vector3(backgroundTargetPosX, background[i].position.y, background[i].position.z);
+            float parallax = (prevCamPos.x - cam.position.x) * parallaxScales[i];
+            float backgroundTargetPosX = background[i].position.x + parallax;
+            Vector3 backgroundTargetPos = new Vector3(backgroundTargetPosX, background[i].position.y, background[i].position.z);
             // With the default smoothing of 1 at 60 fps, each frame covers about 1/60 of the
             // remaining distance, so layers trail behind.
-            background[i].position = Vector3.Lerp(background[i].position, backgrounfTargetpos, smoothing * Time.deltaTime);
+            background[i].position = Vector3.Lerp(background[i].position, backgroundTargetPos, smoothing * Time.deltaTime);
         }
 
         // Only the change in camera position since the last frame is applied, so the layers never
