@@ -184,7 +184,6 @@ public class MainMenuController : MonoBehaviour
     {
         // Rebuilt from fields to drop the sub-second part, so Current only carries whole seconds.
         Current = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, System.DateTime.Now.Hour, System.DateTime.Now.Minute, System.DateTime.Now.Second); //stores the current time
-        TimeSpan diff = Current - GameManager.GM.Last;
         // Only the calendar day counts: 23:59 to 00:01 the next day grants the reward, but 00:01
         // to 23:59 on the same day does not.
         if (Current.Date != GameManager.GM.Last.Date)
